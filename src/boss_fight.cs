@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class boss_fight : MonoBehaviour {
+    boss BossSC;
+    public bool battle = false;
+	// Use this for initialization
+	void Start () {
+        this.BossSC = this.GetComponent<boss>();
+        GameObject Boss = GameObject.Find("zombie (6)");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+    void OnCollisionEnter(Collision col)
+    {
+        // Removes itself only for an object named "player" once all three flags are set. Any other
+        // contact sends Player back to (2.36, 2.36, -6.9).
+        if (col.gameObject.name == ("player") && Collectable.one && Collectable.two && collectable_last.three)
+        {
+            Destroy(this.gameObject);
+        }
+        else
+        {
+            Vector3 location = new Vector3(2.36f,2.36f,-6.9f);
+            GameObject.Find("Player").transform.position=location;
+        }
+    }
+}

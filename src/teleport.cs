@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class teleport : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+    void OnCollisionEnter(Collision col)
+    {
+        // On contact with "player", removes Floor and moves Player to (0, -50, 0), the zombie
+        // spawn height.
+        if (col.gameObject.name == ("player"))
+        {
+            Destroy(GameObject.Find("Floor"));
+            Vector3 position = new Vector3(0, -50f, 0);
+            GameObject.Find("Player").transform.position = position;
+        }
+    }
+}
