@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public string name { get; set; }
         internal bool destroyed;
 
         /// <summary>
