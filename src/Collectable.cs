@@ -22,8 +22,8 @@ public class Collectable : MonoBehaviour {
         return two;
     }
     /// <summary>
-    /// Indexed by collectableIndex. Entries 0 and 2 set one and three and bump Fight.countcol;
-    /// entry 1 bumps it through Fight.Add.
+    /// Indexed by collectableIndex. Entries 0, 1 and 2 set one, two and three; entries 0 and 2
+    /// bump Fight.countcol, entry 1 bumps it through Fight.Add.
     /// </summary>
     System.Action[] collectableActions = new System.Action[]
     {
@@ -44,6 +44,7 @@ public class Collectable : MonoBehaviour {
             a.GetComponent<ZombieAnimation>().onDead = () => {
                 GameObject.Find("BarrierDoor").GetComponent<BarrierDoor>().dst = -1.05f;
             };
+            two = true;
         },
         () =>
         {

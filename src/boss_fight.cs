@@ -15,9 +15,9 @@ public class boss_fight : MonoBehaviour {
 	}
     void OnCollisionEnter(Collision col)
     {
-        // Removes itself only for an object named "player" once all three flags are set. Any other
+        // Removes itself only for the player once all three flags are set. Any other
         // contact sends Player back to (2.36, 2.36, -6.9).
-        if (col.gameObject.name == ("player") && Collectable.one && Collectable.two && collectable_last.three)
+        if (col.gameObject.name.ToLower() == ("player") && Collectable.one && Collectable.two && Collectable.three)
         {
             Destroy(this.gameObject);
         }

@@ -4,7 +4,7 @@ public class rise : MonoBehaviour
 {
 
     /// <summary>
-    /// Targets for Diamond1 to Diamond3 in OnCollasionEnter; they differ only in Z.
+    /// Targets for Diamond1 to Diamond3 in OnCollisionEnter; they differ only in Z.
     /// </summary>
     Vector3 diamond1 = new Vector3(-3.8f, -59.3f, -10.8f);
     Vector3 diamond2 = new Vector3(-3.8f, -59.3f, -8.86f);
@@ -27,7 +27,7 @@ public class rise : MonoBehaviour
     {
         this.transform.position =new Vector3(-4.07f, -49f ,-8.67f) ;
     }
-    public void OnCollasionEnter(Collision col)
+    public void OnCollisionEnter(Collision col)
     {
         if (col.gameObject.name ==("Player"))
         {

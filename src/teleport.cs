@@ -12,9 +12,9 @@ public class teleport : MonoBehaviour {
 	}
     void OnCollisionEnter(Collision col)
     {
-        // On contact with "player", removes Floor and moves Player to (0, -50, 0), the zombie
+        // On contact with the player, removes Floor and moves Player to (0, -50, 0), the zombie
         // spawn height.
-        if (col.gameObject.name == ("player"))
+        if (col.gameObject.name.ToLower() == ("player"))
         {
             Destroy(GameObject.Find("Floor"));
             Vector3 position = new Vector3(0, -50f, 0);
