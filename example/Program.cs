@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Program
 {
-    public const float FrameTime = 0.02f;
+    const float FrameTime = 0.02f;
 
     public static void Main()
     {
