@@ -161,15 +161,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = deltaTime;
             down = new HashSet<KeyCode>(held.Except(heldBefore));
-            List<Component> all = scene.SelectMany(g => g.components).ToList();
-            foreach (MonoBehaviour b in all.OfType<MonoBehaviour>())
-            {
-                if (Live(b) && !b.started)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
-            }
+            List<Component> all = StartAll();
             Send(all, "Update");
             foreach (Routine r in routines.ToList())
             {
@@ -203,6 +195,8 @@ namespace UnityEngine
         /// </summary>
         public static void Touch(GameObject a, GameObject b)
         {
+            // As in the engine, a contact comes after the pending Start calls.
+            StartAll();
             Vector3 point = Vector3.Lerp(a.transform.position, b.transform.position, 0.5f);
             foreach ((GameObject self, GameObject other) in new[] { (a, b), (b, a) })
             {
@@ -246,6 +240,20 @@ namespace UnityEngine
             {
                 Console.Error.WriteLine(r.owner.GetType().Name + " coroutine: " + e.Message);
             }
+        }
+
+        static List<Component> StartAll()
+        {
+            List<Component> all = scene.SelectMany(g => g.components).ToList();
+            foreach (MonoBehaviour b in all.OfType<MonoBehaviour>())
+            {
+                if (Live(b) && !b.started)
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
+            }
+            return all;
         }
 
         static bool Live(Component c) => !c.destroyed && !c.gameObject.destroyed && c.gameObject.activeInHierarchy && (c as Behaviour)?.enabled != false;
