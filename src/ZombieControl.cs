@@ -21,7 +21,11 @@ public class ZombieControl : MonoBehaviour
             cooldown -= Time.deltaTime;
         }
         // Within 2 units the zombie attacks every 2 s for 10 to 29 damage. Within 25 units it
-        // chases. Beyond that it stays put.
+        // chases. Beyond that, or once the player is gone, it stays put.
+        if (GameObject.Find("Player") == null)
+        {
+            return;
+        }
         if (Vector3.Distance(GameObject.Find("Player").transform.position, this.transform.position) < 2)
         {
             if(cooldown <= 0)
