@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Bullet : MonoBehaviour {
     public AudioClip hurtSound;
-    Vector3 rotation;
+    Vector3 direction;
 	// Use this for initialization
 	void Start () {
 		
@@ -23,7 +23,7 @@ public class Bullet : MonoBehaviour {
         {
             // Any IDamagable hit must also carry a CharacterController; it is nudged along the
             // stored shot direction.
-            col.gameObject.GetComponent<CharacterController>().SimpleMove(rotation);
+            col.gameObject.GetComponent<CharacterController>().SimpleMove(direction);
             Instantiate(Resources.Load("Blood"), col.contacts[0].point, Quaternion.identity);
             // Damage is a whole number from 30 to 69, since int Random.Range excludes the upper
             // bound.
@@ -35,7 +35,7 @@ public class Bullet : MonoBehaviour {
 
     public void Shoot(Vector3 direction, float power)
     {
-        rotation = direction;
+        this.direction = direction;
         GetComponent<Rigidbody>().AddForce(direction * power);
     }
 }
