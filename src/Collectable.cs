@@ -39,9 +39,9 @@ public class Collectable : MonoBehaviour {
         {
             GameObject.Find("BarrierDoor").GetComponent<BarrierDoor>().dst = 1.55f;
             GameObject.Find("Floor").GetComponent<Fight>().Add();
-            GameObject a = (GameObject)Instantiate(Resources.Load("Zombie"), new Vector3(-1f, 1.5f, 17.24f), Quaternion.identity);
+            GameObject zombie = (GameObject)Instantiate(Resources.Load("Zombie"), new Vector3(-1f, 1.5f, 17.24f), Quaternion.identity);
             // The door drops again when this spawned zombie dies.
-            a.GetComponent<ZombieAnimation>().onDead = () => {
+            zombie.GetComponent<ZombieAnimation>().onDead = () => {
                 GameObject.Find("BarrierDoor").GetComponent<BarrierDoor>().dst = -1.05f;
             };
             two = true;

@@ -43,9 +43,9 @@ public class IDamagable : MonoBehaviour
                 GameObject.Find("ShulPul").GetComponent<ShulhanPulhan>().pulhanStarted = true;
                 GameObject.Find("ShulPul").GetComponent<Light>().enabled = true;
                 GameObject[] zombs = GameObject.FindGameObjectsWithTag("Respawn");
-                foreach(GameObject koko in zombs)
+                foreach(GameObject zombie in zombs)
                 {
-                    koko.GetComponent<ZombieAnimation>().Die();
+                    zombie.GetComponent<ZombieAnimation>().Die();
                 }
                 Instantiate(Resources.Load("Explosion"), this.transform.position, this.transform.rotation);
                 Destroy(GetComponent<summon>());

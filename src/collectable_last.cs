@@ -34,8 +34,8 @@ public class collectable_last : MonoBehaviour {
         () =>
         {
             GameObject.Find("BarrierDoor").GetComponent<BarrierDoor>().dst = 1.55f;
-            GameObject a = (GameObject)Instantiate(Resources.Load("Zombie"), new Vector3(-1f, 1.5f, 17.24f), Quaternion.identity);
-            a.GetComponent<ZombieAnimation>().onDead = () => {
+            GameObject zombie = (GameObject)Instantiate(Resources.Load("Zombie"), new Vector3(-1f, 1.5f, 17.24f), Quaternion.identity);
+            zombie.GetComponent<ZombieAnimation>().onDead = () => {
                 GameObject.Find("BarrierDoor2").GetComponent<BarrierDoor>().dst = -1.05f;
             };
         },

@@ -21,10 +21,10 @@ public class start : MonoBehaviour
     {
         // Zombies and Player stay inactive until "Start playing". References are kept because Find
         // cannot locate inactive objects.
-        foreach (GameObject zombies in GameObject.FindGameObjectsWithTag("Respawn"))
+        foreach (GameObject zombie in GameObject.FindGameObjectsWithTag("Respawn"))
         {
-            ObjectsToEnable.Add(zombies);
-            zombies.SetActive(false);
+            ObjectsToEnable.Add(zombie);
+            zombie.SetActive(false);
         }
         // Player must be active at scene load, or Find returns null here.
         ObjectsToEnable.Add(GameObject.Find("Player"));
