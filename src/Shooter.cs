@@ -48,7 +48,7 @@ public class Shooter : MonoBehaviour {
                 direction.z += UnityEngine.Random.Range(-5, 5);
                 bullet.GetComponent<Bullet>().Shoot(this.transform.FindChild("MainCamera").forward, 5000f);
                 // With a 0.1 s cooldown, at most about 10 shots per second.
-                cooldown = .1f;
+                cooldown = COOLDOWN_TIME;
                 rounds--;
             }
             else
