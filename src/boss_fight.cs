@@ -23,8 +23,7 @@ public class boss_fight : MonoBehaviour {
         }
         else
         {
-            Vector3 location = new Vector3(2.36f,2.36f,-6.9f);
-            GameObject.Find("Player").transform.position=location;
+            GameObject.Find("Player").transform.position=new Vector3(2.36f,2.36f,-6.9f);
         }
     }
 }

@@ -17,8 +17,7 @@ public class teleport : MonoBehaviour {
         if (col.gameObject.name.ToLower() == ("player"))
         {
             Destroy(GameObject.Find("Floor"));
-            Vector3 position = new Vector3(0, -50f, 0);
-            GameObject.Find("Player").transform.position = position;
+            GameObject.Find("Player").transform.position = new Vector3(0, -50f, 0);
         }
     }
 }
