@@ -4,8 +4,6 @@ public class Fight : MonoBehaviour {
     public static int countcol = 0;
 	// Use this for initialization
 	void Start () {
-        Vector3 UPP = new Vector3(-7.5f, 0, -7.4f);
-        Vector3 DOWN = new Vector3(-7.5f, -5f, -7.4f);
     }
 	
 	// Update is called once per frame

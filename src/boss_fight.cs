@@ -6,7 +6,6 @@ public class boss_fight : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         this.BossSC = this.GetComponent<boss>();
-        GameObject Boss = GameObject.Find("zombie (6)");
 	}
 	
 	// Update is called once per frame
